@@ -9,7 +9,6 @@ using System.Threading;
 using Microsoft.Win32;
 using ComponentAce;
 using ComponentAce.Compression;
-using ComponentAce.Compression.Libs.zlib;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
@@ -2159,6 +2158,8 @@ namespace AMBackup3
 
             //prevent the windows folder from being backed up
             string sys = Environment.GetFolderPath(Environment.SpecialFolder.System);
+            if (sys.Length == 0)
+                return;
             // Cuts the system folder path at its last separator, keeping its parent. For example,
             // C:\Windows\system32 becomes C:\Windows.
             sys = sys.Substring(0, sys.Length - (sys.Length - sys.LastIndexOf(Path.DirectorySeparatorChar)));

@@ -43,6 +43,7 @@ namespace StarBurn
     public class CNode
     {
         private string name;
+        private bool isFolder;
         private CNode lastKid;
 
         internal CNode(string name, string absoluteName)
@@ -55,7 +56,6 @@ namespace StarBurn
         public string AbsoluteName { get; private set; }
         public CNode FirstKid { get; private set; }
         public CNode NextKid { get; private set; }
-        private bool isFolder;
 
         /// <summary>
         /// With a path, adds that folder and all its content; with an empty path, an empty folder

@@ -34,8 +34,7 @@ namespace ComponentAce.Compression.ZipForge
 
         public void OpenArchive(FileMode mode)
         {
-            FileStream file = new FileStream(FileName, mode);
-            archive = new ZipArchive(file, mode == FileMode.Open ? ZipArchiveMode.Update : ZipArchiveMode.Create);
+            archive = new ZipArchive(new FileStream(FileName, mode), ZipArchiveMode.Create);
         }
 
         /// <summary>

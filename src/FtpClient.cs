@@ -105,11 +105,10 @@ namespace FTPC
                 {
                     stream.Write(buffer, 0, read);
                     sent += read;
-                    if (percent != (int)(sent * 100 / file.Length))
-                    {
-                        percent = (int)(sent * 100 / file.Length);
-                        form.ShowProgressFTP(percent);
-                    }
+                    int now = (int)(sent * 100 / file.Length);
+                    if (now != percent)
+                        form.ShowProgressFTP(now);
+                    percent = now;
                 }
             }
             data.Close();

@@ -2530,10 +2530,8 @@ namespace AMBackup3
                     {                        
                         treeView1.Nodes.Add(cn);
                         burntree.Add(cn.AbsoluteName, "");
+                        recalculateFreeSpace(path, true);
                     }
-                    // Size is added even when the path was already present, so a repeated add
-                    // still raises usedSpace.
-                    recalculateFreeSpace(path, true);
                 }
             }           
         }
@@ -2627,8 +2625,8 @@ namespace AMBackup3
                     {
                         treeView1.Nodes.Add(cn);
                         burntree.Add(cn.AbsoluteName, "");
+                        recalculateFreeSpace(dlgOpenFile.FileNames[i], true);
                     }
-                    recalculateFreeSpace(dlgOpenFile.FileNames[i], true);
                 }
                 treeView1.EndUpdate();             
 

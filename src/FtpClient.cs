@@ -84,18 +84,19 @@ namespace FTPC
         /// </summary>
         public void Upload(string path)
         {
-            expect("TYPE I", 200);
-            expect("PASV", 227);
-            // 227 Entering Passive Mode (h1,h2,h3,h4,p1,p2)
-            string[] address = reply.Substring(reply.IndexOf('(') + 1).Split(')')[0].Split(',');
-            data = connect(String.Join(".", address, 0, 4), int.Parse(address[4]) * 256 + int.Parse(address[5]));
-
-            send("STOR " + Path.GetFileName(path));
-            if (replyCode != 150 && replyCode != 125)
-                throw new Exception(reply);
-
+            // opened first, so that a file that can't be read sends nothing to the server
             using (FileStream file = File.OpenRead(path))
             {
+                expect("TYPE I", 200);
+                expect("PASV", 227);
+                // 227 Entering Passive Mode (h1,h2,h3,h4,p1,p2)
+                string[] address = reply.Substring(reply.IndexOf('(') + 1).Split(')')[0].Split(',');
+                data = connect(String.Join(".", address, 0, 4), int.Parse(address[4]) * 256 + int.Parse(address[5]));
+
+                send("STOR " + Path.GetFileName(path));
+                if (replyCode != 150 && replyCode != 125)
+                    throw new Exception(reply);
+
                 NetworkStream stream = data.GetStream();
                 byte[] buffer = new byte[65536];
                 long sent = 0;

@@ -35,11 +35,16 @@ namespace AMBackup.Tests
             return form;
         }
 
+        /// <summary>Drops the paths on the tree and waits for the worker, which disables the buttons and enables them again.</summary>
         private static void Drop(AMBackup3.AMBackup form, params string[] paths)
         {
-            TreeView tree = Find<TreeView>(form, "treeView1");
-            Call(form, "treeView1_DragDrop", tree, new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
-            Pump(() => tree.GetNodeCount(false) == paths.Length && Find<Button>(form, "burnbutton").Enabled);
+            Button burn = Find<Button>(form, "burnbutton");
+            bool disabled = false;
+            EventHandler seen = delegate { disabled |= !burn.Enabled; };
+            burn.EnabledChanged += seen;
+            Call(form, "treeView1_DragDrop", Find<TreeView>(form, "treeView1"), new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+            Pump(() => disabled && burn.Enabled);
+            burn.EnabledChanged -= seen;
         }
 
         private void Press(AMBackup3.AMBackup form, string button, string last)
@@ -94,6 +99,26 @@ namespace AMBackup.Tests
 
                 Press(form, "burnbutton", "Ready");
                 Assert.Contains("Finished - Disc burned successfully", statuses);
+            }
+        }
+
+        [Fact]
+        public void CountsAFileDroppedTwiceOnceAndRemovesItOnce()
+        {
+            string twice = NewFolder() + "/twice.bin";
+            File.WriteAllBytes(twice, new byte[2000000]);
+            using (AMBackup3.AMBackup form = ToBurnPage())
+            {
+                Drop(form, twice);
+                Drop(form, twice);
+                TreeView tree = Find<TreeView>(form, "treeView1");
+                Assert.Equal(1, tree.GetNodeCount(true));
+                Assert.Equal("1.9MB of 700MB", Text(form, "label13"));
+
+                tree.SelectedNode = tree.Nodes[0];
+                tree.ContextMenuStrip.Items["removeSelectionToolStripMenuItem"].PerformClick();
+                Pump(() => tree.GetNodeCount(false) == 0);
+                Assert.Equal("0MB of 700MB", Text(form, "label13"));
             }
         }
 

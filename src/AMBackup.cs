@@ -2035,10 +2035,9 @@ namespace AMBackup3
             //break it up
             string[] broken = path.Split(Path.DirectorySeparatorChar);
             string filename = broken[broken.Length - 1];
-            // The extension is everything after the last dot. A name with no dot gets the whole
-            // name as its "extension".
+            // The extension is everything after the last dot. A name with no dot has none.
             string[] extbroken = filename.Split('.');
-            string ext = "." + extbroken[extbroken.Length - 1];
+            string ext = extbroken.Length > 1 ? "." + extbroken[extbroken.Length - 1] : "";
             string filepath = arrayToPath(broken);
             filename = getFilenameMinusExtension(filename, ext);
 
@@ -2052,12 +2051,12 @@ namespace AMBackup3
             }
             else
             {
-                //reset the size
-                if (count >= 100)
+                //reset the size: cut the digits of the previous count
+                if (count > 100)
                     filename = filename.Substring(0, filename.Length - 3);
-                else if (count >= 10)
+                else if (count > 10)
                     filename = filename.Substring(0, filename.Length - 2);
-                else if (count < 10 && count > 1)
+                else if (count <= 10 && count > 1)
                     filename = filename.Substring(0, filename.Length - 1);
 
                 filepath = filepath + filename + count + ext;
@@ -2147,7 +2146,7 @@ namespace AMBackup3
                 generateFileTable(oodocext, open);
 
             // Custom extensions go in last. One that repeats a built-in extension already in the
-            // table makes Add throw.
+            // table keeps the built-in folder.
             parseCustomExtentions();
         }
         private void setupDefaultIgnores()
@@ -2458,6 +2457,17 @@ namespace AMBackup3
 
         }
 
+        private void EnableGoButton(bool enable)
+        {
+            if (go.InvokeRequired)
+            {
+                BurnGUICallBack cb = new BurnGUICallBack(EnableGoButton);
+                this.Invoke(cb, new object[] { enable });
+            }
+            else
+                go.Enabled = enable;
+        }
+
         private void button6_Click(object sender, System.EventArgs e)
         {
             // add file(s)
@@ -2514,8 +2524,10 @@ namespace AMBackup3
                     CJolietImage jolietImg = new CJolietImage();
                     CNode jolietRoot = jolietImg.Root;
                     CNode jolietNode = jolietRoot.AddFolder("", path);
-                        
-                    recalculateFreeSpace(path, true);
+
+                    // a folder already in the tree adds no node, so its size is not counted again
+                    if (!burntree.ContainsKey(path))
+                        recalculateFreeSpace(path, true);
           
                     AddToVisualTree(treeView1.Nodes, jolietNode);
                 }
@@ -2549,8 +2561,9 @@ namespace AMBackup3
                 CJolietImage jolietImg = new CJolietImage();
                 CNode jolietRoot = jolietImg.Root;
                 CNode jolietNode = jolietRoot.AddFolder("", folderBrowserDialog.SelectedPath);
-                
-                recalculateFreeSpace(folderBrowserDialog.SelectedPath, true);
+
+                if (!burntree.ContainsKey(folderBrowserDialog.SelectedPath))
+                    recalculateFreeSpace(folderBrowserDialog.SelectedPath, true);
 
                 AddToVisualTree(treeView1.Nodes, jolietNode);                
             }
@@ -2761,7 +2774,9 @@ namespace AMBackup3
                     go.Text = "cancel!";
 
                     /* extract FTP data from GUI and pipe it into vars*/
-                    int port = int.Parse(textBox4.Text);                    
+                    // An empty or too long port field leaves port at 0, which the check below refuses.
+                    int port;
+                    int.TryParse(textBox4.Text, out port);
                     int timeout = 10;
                     string addy = textBox3.Text.Trim();
                     string username = textBox5.Text.Trim();
@@ -2781,7 +2796,7 @@ namespace AMBackup3
                     generateAllFileTables();
                     setupBackupFolderIgnore();
 
-                    if (port <= 65536)
+                    if (port > 0 && port <= 65535)
                     {
 
                         bool continueBackup = true;
@@ -2865,7 +2880,7 @@ namespace AMBackup3
                         }
                     }
                     else
-                        updateFTPStatus("Error: port must be less than or equal to 65536");
+                        updateFTPStatus("Error: port must be from 1 to 65535");
                 }
                 else if (ftpBackupPanel.Visible && go.Text.Equals("cancel!"))
                 {
@@ -2907,13 +2922,15 @@ namespace AMBackup3
         {
             /* update progress bar with upload info */
             updateFTPStatus(status_UPLOADING);
+            string result = status_DONE;
             try
             {
                 ftp.Upload(getDestinationDir() + "\\" + textBox8.Text);
                 ftp.Close();
             }
-            catch
+            catch (Exception err)
             {
+                result = "FTP Upload Failed: " + err.Message;
                 try
                 {
                     ftp.Close();
@@ -2921,11 +2938,10 @@ namespace AMBackup3
                 catch { }
             }
 
-            //update progress label and enable gui
+            //update progress label and enable gui; activateFTPGUI also sets go back to "backup!"
             activateFTPGUI(true);
-            go.Text = "backup!";
             ShowProgressFTP(0);
-            updateFTPStatus(status_DONE);
+            updateFTPStatus(result);
         }
         private String getFTPDir()
         {
@@ -3109,8 +3125,8 @@ namespace AMBackup3
             fileTypeTable.Clear();
         }
         /// <summary>
-        /// Splits on commas and skips blank entries. For example, "abc, ,xyz" adds abc and xyz
-        /// under "custom extensions\".
+        /// Splits on commas and skips blank entries and extensions already in the table. For
+        /// example, "abc, ,xyz" adds abc and xyz under "custom extensions\".
         /// </summary>
         private void parseCustomExtentions()
         {
@@ -3121,7 +3137,7 @@ namespace AMBackup3
             foreach (string s2 in split)
             {
                 s = s2.Trim();
-                if (!s.Equals(""))
+                if (!s.Equals("") && !fileTypeTable.ContainsKey(s))
                 {
                     fileTypeTable.Add(s, "custom extensions" + Path.DirectorySeparatorChar + s);
                 }
@@ -3151,6 +3167,7 @@ namespace AMBackup3
             string[] pbroken;
        
             updateStatus(status_COPYING);
+            string result = status_DONE;
       
             /* Copy the users my documents folder */
             while (mydoc.MoveNext())
@@ -3240,19 +3257,20 @@ namespace AMBackup3
                 {
                     if (System.IO.Directory.Exists(getDestinationDir() + temp))
                     {
-                        // Any failure in zipping or in deleting temp is swallowed, and the status
-                        // still ends as finished.
+                        // A failure in zipping or in deleting temp ends in a failed status; temp
+                        // is only deleted once the zip is made.
                         engine.createZipFile(getDestinationDir() + "\\" + textBox8.Text, getDestinationDir() + temp);
                         System.IO.Directory.Delete(getDestinationDir() + temp, true);
                     }
                 }
                 catch
                 {
+                    result = "Status: zip failed";
                 }
             }
 
             running = false;          
-            updateStatus(status_DONE);
+            updateStatus(result);
             activateCopyGUI();
 
         }
@@ -3501,7 +3519,7 @@ namespace AMBackup3
             CallBack callback = new CallBack(this);
             Device.Callback = callback;
 
-            burnprogress.Value = 0;
+            ShowProgress(0);
 
             EnableBurnButtons(false);
             isBusy = true;
@@ -3674,8 +3692,7 @@ namespace AMBackup3
                 catch
                 {
                     SetStatus("Image generation failed");
-                    // isBusy is still true on this early return, so closing the form will still
-                    // ask to cancel.
+                    isBusy = false;
                     EnableBurnButtons(true);
                     return;
                 }
@@ -3758,9 +3775,8 @@ namespace AMBackup3
         {
             CJolietImage JolietImage = new CJolietImage();
 
-            // Runs on a worker thread but sets go.Enabled directly, unlike the other helpers here,
-            // which marshal through Invoke.
-            go.Enabled = false;
+            // Runs on a worker thread, so go is set through Invoke like the other helpers here.
+            EnableGoButton(false);
 
             try
             {
@@ -3786,7 +3802,7 @@ namespace AMBackup3
             }
 
             EnableBurnButtons(true);
-            go.Enabled = true;
+            EnableGoButton(true);
 
             ShowProgress(0);
             SetStatus("Ready");

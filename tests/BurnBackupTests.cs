@@ -123,6 +123,24 @@ namespace AMBackup.Tests
         }
 
         [Fact]
+        public void AFileGoneBeforeTheBurnFailsTheImageAndLeavesNothingBusy()
+        {
+            string gone = NewFolder() + "/gone.bin";
+            File.WriteAllBytes(gone, new byte[1000]);
+            using (AMBackup3.AMBackup form = ToBurnPage())
+            {
+                Drop(form, gone);
+                File.Delete(gone);
+
+                Press(form, "burnbutton", "Image generation failed");
+                Pump(() => Find<Button>(form, "burnbutton").Enabled);
+
+                // Closing asks to cancel a running burn while isBusy is set.
+                Assert.False((bool)typeof(AMBackup3.AMBackup).GetField("isBusy", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form));
+            }
+        }
+
+        [Fact]
         public void SavesTheTreeAsAnIso()
         {
             string iso = NewFolder() + "/backup.iso";

@@ -44,7 +44,8 @@ namespace AMBackup.Tests
                 Find<CheckBox>(form, "imgCheckBox").Checked = true;
                 Find<CheckBox>(form, "audiocheckBox").Checked = true;
                 Find<CheckBox>(form, "checkBox4").Checked = true;
-                Find<TextBox>(form, "textBox1").Text = "txt";
+                // jpg repeats Pictures and txt repeats itself: each keeps its first folder
+                Find<TextBox>(form, "textBox1").Text = "txt,jpg,txt";
                 Click(form, "next");
                 Find<TextBox>(form, "textBox2").Text = dest;
                 Call(form, "addFolderToIgnore", drive + "/ignored", drive + "/ignored");
@@ -100,7 +101,7 @@ namespace AMBackup.Tests
         }
 
         [Fact]
-        public void TheZipOptionLeavesOneZipOfTheCopyAndNoTempFolder()
+        public void TheZipOptionLeavesOneZipOfTheCopyAndNoTempFolderOrSaysItFailed()
         {
             string drive = NewFolder();
             Write(drive + "/a/photo.jpg", "A");
@@ -126,6 +127,14 @@ namespace AMBackup.Tests
                 using (ZipArchive zip = ZipFile.OpenRead(dest + "/mybackup.zip"))
                     Assert.Equal(new[] { "Images/jpg/photo.jpg", "custom extensions/txt/notes.txt" }, zip.Entries.Select(e => e.FullName).OrderBy(n => n, StringComparer.Ordinal));
                 Assert.Equal(100, Find<ProgressBar>(form, "zipprogress").Value);
+
+                // a folder where the zip goes: the zip fails, and the copy stays in temp
+                File.Delete(dest + "/mybackup.zip");
+                Write(dest + "/mybackup.zip/kept.txt", "kept");
+                Click(form, "go");
+                Pump(() => Text(form, "go") == "backup!");
+                Assert.Equal("Status: zip failed", Text(form, "label8"));
+                Assert.Equal(new[] { "mybackup.zip/kept.txt", "temp/Images/jpg/photo.jpg", "temp/custom extensions/txt/notes.txt" }, Listing(dest));
             }
         }
     }

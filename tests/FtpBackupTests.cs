@@ -53,7 +53,7 @@ namespace AMBackup.Tests
             return free;
         }
 
-        /// <summary>Makes the zip on page 3, then fills in the FTP page and presses backup!.</summary>
+        /// <summary>Makes the zip on page 3, then fills in the FTP page.</summary>
         private AMBackup3.AMBackup ToFtpPage(string dest, string password, int serverPort)
         {
             string drive = NewFolder();
@@ -75,6 +75,12 @@ namespace AMBackup.Tests
             Find<TextBox>(form, "textBox6").Text = password;
             Find<TextBox>(form, "textBox7").Text = "backups";
             Assert.Equal(serverPort.ToString(), Text(form, "textBox4"));
+            return form;
+        }
+
+        /// <summary>Presses backup! on the FTP page and waits until the page is enabled again.</summary>
+        private static AMBackup3.AMBackup Upload(AMBackup3.AMBackup form)
+        {
             Click(form, "go");
             Pump(() => Text(form, "go") == "backup!");
             Assert.True(Find<TextBox>(form, "textBox3").Enabled);
@@ -85,7 +91,7 @@ namespace AMBackup.Tests
         public void UploadsTheZipIntoTheUploadDirectory()
         {
             string dest = NewFolder();
-            using (AMBackup3.AMBackup form = ToFtpPage(dest, "s3cret", port))
+            using (AMBackup3.AMBackup form = Upload(ToFtpPage(dest, "s3cret", port)))
             {
                 Assert.Equal(form.status_DONE, Text(form, "label19"));
                 Assert.Equal(File.ReadAllBytes(dest + "/upload.zip"), File.ReadAllBytes(root + "/backups/upload.zip"));
@@ -95,10 +101,27 @@ namespace AMBackup.Tests
         [Fact]
         public void AWrongPasswordOrNoServerSaysWhy()
         {
-            using (AMBackup3.AMBackup form = ToFtpPage(NewFolder(), "wrong", port))
+            using (AMBackup3.AMBackup form = Upload(ToFtpPage(NewFolder(), "wrong", port)))
                 Assert.Equal("FTP Login Failed: Incorrect username or password", Text(form, "label19"));
-            using (AMBackup3.AMBackup form = ToFtpPage(NewFolder(), "s3cret", FreePort()))
+            using (AMBackup3.AMBackup form = Upload(ToFtpPage(NewFolder(), "s3cret", FreePort())))
                 Assert.Equal("FTP Connection Failed: Couldn't connect to remote server", Text(form, "label19"));
+        }
+
+        [Fact]
+        public void AMissingZipOrAnEmptyPortSaysWhy()
+        {
+            string dest = NewFolder();
+            using (AMBackup3.AMBackup form = ToFtpPage(dest, "s3cret", port))
+            {
+                File.Delete(dest + "/upload.zip");
+                Upload(form);
+                Assert.StartsWith("FTP Upload Failed: ", Text(form, "label19"));
+                Assert.False(File.Exists(root + "/backups/upload.zip"));
+
+                Find<TextBox>(form, "textBox4").Text = "";
+                Click(form, "go");
+                Assert.Equal("Error: port must be from 1 to 65535", Text(form, "label19"));
+            }
         }
     }
 }

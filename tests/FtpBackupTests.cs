@@ -78,11 +78,11 @@ namespace AMBackup.Tests
             return form;
         }
 
-        /// <summary>Presses backup! on the FTP page and waits until the page is enabled again.</summary>
+        /// <summary>Presses backup! on the FTP page and waits until the page is enabled again and the upload's status is shown.</summary>
         private static AMBackup3.AMBackup Upload(AMBackup3.AMBackup form)
         {
             Click(form, "go");
-            Pump(() => Text(form, "go") == "backup!");
+            Pump(() => Text(form, "go") == "backup!" && Text(form, "label19") != form.status_UPLOADING && !Text(form, "label19").StartsWith("Uploading: "));
             Assert.True(Find<TextBox>(form, "textBox3").Enabled);
             return form;
         }

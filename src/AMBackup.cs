@@ -2606,18 +2606,18 @@ namespace AMBackup3
         /// removed are left out. Folders are recreated by display name with an empty source path,
         /// and files keep their absolute source.
         /// </summary>
-        private void CreateJoiletImageFromTree(CNode JoiletNode, CustomVisualNode VisualNode)
+        private void CreateJolietImageFromTree(CNode JolietNode, CustomVisualNode VisualNode)
         {
             if (!VisualNode.IsFolder)
             {
-                JoiletNode.AddFile("", VisualNode.AbsoluteName);
+                JolietNode.AddFile("", VisualNode.AbsoluteName);
             }
             else
             {
-                CNode ChildrenNode = JoiletNode.AddFolder(VisualNode.Text, "");
+                CNode ChildrenNode = JolietNode.AddFolder(VisualNode.Text, "");
                 foreach (CustomVisualNode iteratorNode in VisualNode.Nodes)
                 {
-                    CreateJoiletImageFromTree(ChildrenNode, iteratorNode);
+                    CreateJolietImageFromTree(ChildrenNode, iteratorNode);
                 }
             }
         }
@@ -3684,7 +3684,7 @@ namespace AMBackup3
                     // Create the file system image
                     foreach (CustomVisualNode Node in treeView1.Nodes)
                     {
-                        CreateJoiletImageFromTree(JolietImage.Root, Node);
+                        CreateJolietImageFromTree(JolietImage.Root, Node);
                     }
                     /* Build(uint iSectorTypeLength, string bstrVolumeLabel, string bstrUDFReserved) */
                     JolietImage.Build(0, "backup", "");
@@ -3784,7 +3784,7 @@ namespace AMBackup3
                 SetStatus("Building image");
                 foreach (CustomVisualNode Node in treeView1.Nodes)
                 {
-                    CreateJoiletImageFromTree(JolietImage.Root, Node);
+                    CreateJolietImageFromTree(JolietImage.Root, Node);
                 }
                 /* Build(uint iSectorTypeLength, string bstrVolumeLabel, string bstrUDFReserved) */
                 JolietImage.Build(0, "backup", "");

@@ -142,7 +142,7 @@ namespace AMBackup3
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem addFileToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem sToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem addFolderToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem removeSelectionToolStripMenuItem;
         private System.Windows.Forms.TextBox textBox7;
         private System.Windows.Forms.Label label27;
@@ -464,7 +464,7 @@ namespace AMBackup3
             this.treeView1 = new System.Windows.Forms.TreeView();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.addFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.sToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.addFolderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.removeSelectionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.ftpBackupPanel = new System.Windows.Forms.Panel();
             this.groupBox10 = new System.Windows.Forms.GroupBox();
@@ -1107,7 +1107,7 @@ namespace AMBackup3
             this.zipCheckBox.TabIndex = 0;
             this.zipCheckBox.Text = "Create Zip File";
             this.zipCheckBox.UseVisualStyleBackColor = true;
-            this.zipCheckBox.CheckedChanged += new System.EventHandler(this.checkBox13_CheckedChanged);
+            this.zipCheckBox.CheckedChanged += new System.EventHandler(this.zipCheckBox_CheckedChanged);
             // 
             // copyBackupPanel
             // 
@@ -1334,7 +1334,7 @@ namespace AMBackup3
             this.burnbutton.TabIndex = 7;
             this.burnbutton.Text = "Burn";
             this.burnbutton.UseVisualStyleBackColor = false;
-            this.burnbutton.Click += new System.EventHandler(this.button10_Click);
+            this.burnbutton.Click += new System.EventHandler(this.burnbutton_Click);
             // 
             // erasediscbutton
             // 
@@ -1346,7 +1346,7 @@ namespace AMBackup3
             this.erasediscbutton.TabIndex = 6;
             this.erasediscbutton.Text = "Erase Disc";
             this.erasediscbutton.UseVisualStyleBackColor = false;
-            this.erasediscbutton.Click += new System.EventHandler(this.button9_Click);
+            this.erasediscbutton.Click += new System.EventHandler(this.erasediscbutton_Click);
             // 
             // saveisobutton
             // 
@@ -1358,7 +1358,7 @@ namespace AMBackup3
             this.saveisobutton.TabIndex = 5;
             this.saveisobutton.Text = "Save ISO";
             this.saveisobutton.UseVisualStyleBackColor = false;
-            this.saveisobutton.Click += new System.EventHandler(this.button8_Click);
+            this.saveisobutton.Click += new System.EventHandler(this.saveisobutton_Click);
             // 
             // addfolderbutton
             // 
@@ -1370,7 +1370,7 @@ namespace AMBackup3
             this.addfolderbutton.TabIndex = 4;
             this.addfolderbutton.Text = "Add Folder";
             this.addfolderbutton.UseVisualStyleBackColor = false;
-            this.addfolderbutton.Click += new System.EventHandler(this.button7_Click);
+            this.addfolderbutton.Click += new System.EventHandler(this.addfolderbutton_Click);
             // 
             // addfilebutton
             // 
@@ -1382,7 +1382,7 @@ namespace AMBackup3
             this.addfilebutton.TabIndex = 3;
             this.addfilebutton.Text = "Add File(s)";
             this.addfilebutton.UseVisualStyleBackColor = false;
-            this.addfilebutton.Click += new System.EventHandler(this.button6_Click);
+            this.addfilebutton.Click += new System.EventHandler(this.addfilebutton_Click);
             // 
             // burnprogress
             // 
@@ -1417,7 +1417,7 @@ namespace AMBackup3
             // 
             this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addFileToolStripMenuItem,
-            this.sToolStripMenuItem,
+            this.addFolderToolStripMenuItem,
             this.removeSelectionToolStripMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
             this.contextMenuStrip1.Size = new System.Drawing.Size(191, 70);
@@ -1429,12 +1429,12 @@ namespace AMBackup3
             this.addFileToolStripMenuItem.Text = "Add file(s)";
             this.addFileToolStripMenuItem.Click += new System.EventHandler(this.addFileToolStripMenuItem_Click);
             // 
-            // sToolStripMenuItem
+            // addFolderToolStripMenuItem
             // 
-            this.sToolStripMenuItem.Name = "sToolStripMenuItem";
-            this.sToolStripMenuItem.Size = new System.Drawing.Size(190, 22);
-            this.sToolStripMenuItem.Text = "Add a folder";
-            this.sToolStripMenuItem.Click += new System.EventHandler(this.sToolStripMenuItem_Click);
+            this.addFolderToolStripMenuItem.Name = "addFolderToolStripMenuItem";
+            this.addFolderToolStripMenuItem.Size = new System.Drawing.Size(190, 22);
+            this.addFolderToolStripMenuItem.Text = "Add a folder";
+            this.addFolderToolStripMenuItem.Click += new System.EventHandler(this.addFolderToolStripMenuItem_Click);
             // 
             // removeSelectionToolStripMenuItem
             // 
@@ -1723,8 +1723,8 @@ namespace AMBackup3
             this.MinimumSize = new System.Drawing.Size(604, 400);
             this.Name = "AMBackup";
             this.Text = "AMBackup 3.4 by Lee Harlow";
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.AMBackup_Closing);
+            this.Load += new System.EventHandler(this.AMBackup_Load);
             this.headerPanel.ResumeLayout(false);
             this.headerPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.mainIcon)).EndInit();
@@ -2468,7 +2468,7 @@ namespace AMBackup3
                 go.Enabled = enable;
         }
 
-        private void button6_Click(object sender, System.EventArgs e)
+        private void addfilebutton_Click(object sender, System.EventArgs e)
         {
             // add file(s)
             Thread t = new Thread(new ThreadStart(addFileThread));
@@ -2488,7 +2488,7 @@ namespace AMBackup3
             EnableBurnButtons(true);
         }
 
-        private void button7_Click(object sender, System.EventArgs e)
+        private void addfolderbutton_Click(object sender, System.EventArgs e)
         {
             //add folder                        
             Thread t = new Thread(new ThreadStart(addFolderThread));
@@ -2719,7 +2719,7 @@ namespace AMBackup3
 
                 if (burnBackupPanel.Visible && go.Text.Equals("backup!"))
                 {
-                    button10_Click(sender, e);
+                    burnbutton_Click(sender, e);
                 }
                 else if (burnBackupPanel.Visible && go.Text.Equals("cancel!"))
                 {
@@ -3380,7 +3380,7 @@ namespace AMBackup3
             }
         }
 
-        private void button9_Click(object sender, EventArgs e)
+        private void erasediscbutton_Click(object sender, EventArgs e)
         {
             //erase the disc
             DialogResult result = MessageBox.Show(this, "Do you want to erase the disc?", "Warning", MessageBoxButtons.YesNo);
@@ -3626,7 +3626,7 @@ namespace AMBackup3
 
             EnableBurnButtons(true);
         }
-        private void button10_Click(object sender, EventArgs e)
+        private void burnbutton_Click(object sender, EventArgs e)
         {                        
             if (this.treeView1.Nodes.Count > 0)
             {
@@ -3755,7 +3755,7 @@ namespace AMBackup3
             }
         }
 
-        private void button8_Click(object sender, EventArgs e)
+        private void saveisobutton_Click(object sender, EventArgs e)
         {
             EnableBurnButtons(false);
             ShowProgress(0);
@@ -3810,12 +3810,12 @@ namespace AMBackup3
         }
         private void addFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            button6_Click(sender, e);
+            addfilebutton_Click(sender, e);
         }
 
-        private void sToolStripMenuItem_Click(object sender, EventArgs e)
+        private void addFolderToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            button7_Click(sender, e);
+            addfolderbutton_Click(sender, e);
         }
 
         private void treeView1_MouseUp(object sender, MouseEventArgs e)
@@ -3873,7 +3873,7 @@ namespace AMBackup3
         /// While a burn or erase is busy, the user must confirm a cancel before closing. Settings
         /// are then written even when the close was refused.
         /// </summary>
-        private void Form1_Closing(object sender, CancelEventArgs e)
+        private void AMBackup_Closing(object sender, CancelEventArgs e)
         {
 
             if (isBusy)
@@ -3984,7 +3984,7 @@ namespace AMBackup3
 
        
         #region Checkbox controls
-        private void checkBox13_CheckedChanged(object sender, EventArgs e)
+        private void zipCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             // Unchecking the zip box while FTP is chosen is undone at once.
             if (radioButton3.Checked)
@@ -4023,7 +4023,7 @@ namespace AMBackup3
             textBox8.Select(textBox8.Text.Length, textBox8.Text.Length);
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void AMBackup_Load(object sender, EventArgs e)
         {
             ToolTip tooltip = new ToolTip();
             tooltip.AutoPopDelay = 5000;

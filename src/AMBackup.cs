@@ -2484,7 +2484,7 @@ namespace AMBackup3
         private void addFileThread()
         {
             EnableBurnButtons(false);
-            this.Invoke(new SomeDelegate(AddFiles));
+            this.Invoke(new AddItemsDelegate(AddFiles));
             EnableBurnButtons(true);
         }
 
@@ -2500,13 +2500,13 @@ namespace AMBackup3
         {
 
             EnableBurnButtons(false);           
-            this.Invoke(new SomeDelegate(AddFolder));          
+            this.Invoke(new AddItemsDelegate(AddFolder));          
             EnableBurnButtons(true);
         }
         private void addDraggedFileOrFolderThread(object add)
         {
             EnableBurnButtons(false);
-            this.Invoke(new SomeParameterizedDelegate(this.addDraggedFileOrFolder), new object[] { add });
+            this.Invoke(new AddDraggedDelegate(this.addDraggedFileOrFolder), new object[] { add });
             EnableBurnButtons(true);            
         }
         /// <summary>
@@ -3026,8 +3026,8 @@ namespace AMBackup3
         private delegate void ActivateGUICallback();
         private delegate void CbxCallback();
         private delegate void DimGUICallback();
-        private delegate void SomeDelegate();
-        private delegate void SomeParameterizedDelegate(object add);
+        private delegate void AddItemsDelegate();
+        private delegate void AddDraggedDelegate(object add);
         private delegate void AddTreeDelegate(TreeNodeCollection VisualTreeNode, CNode JolietNode);
         private delegate void TreeDelegate();
         private delegate void BurnGUICallBack(bool enable);

@@ -1853,9 +1853,9 @@ namespace AMBackup3
                 foreach (FileInfo f in d.GetFiles())
                 {
                     if (add)
-                        usedSpace += (double)f.Length * 0.0009765625 * 0.0009765625;
+                        usedSpace += f.Length * 0.0009765625 * 0.0009765625;
                     else
-                        usedSpace -= (double)f.Length * 0.0009765625 * 0.0009765625;
+                        usedSpace -= f.Length * 0.0009765625 * 0.0009765625;
                 }
 
                 foreach (DirectoryInfo d2 in d.GetDirectories())
@@ -1867,9 +1867,9 @@ namespace AMBackup3
             {
                 FileInfo f = new FileInfo(directory);
                 if (add)
-                    usedSpace += (double)f.Length * 0.0009765625 * 0.0009765625;
+                    usedSpace += f.Length * 0.0009765625 * 0.0009765625;
                 else
-                    usedSpace -= (double)f.Length * 0.0009765625 * 0.0009765625;
+                    usedSpace -= f.Length * 0.0009765625 * 0.0009765625;
             }
         }
         private void showPage(int i)
@@ -2073,8 +2073,7 @@ namespace AMBackup3
 
         private string getFilenameMinusExtension(string filename, string ext)
         {
-            string s = filename.Substring(0, filename.Length - ext.Length);
-            return s;
+            return filename.Substring(0, filename.Length - ext.Length);
         }
 
         /// <summary>
@@ -3318,7 +3317,7 @@ namespace AMBackup3
         {
             if (doc)
             {
-                string myDoc = Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString();
+                string myDoc = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 myDocToCopy.Add(Environment.UserName + ".My Documents", myDoc);
             }
             else
@@ -3332,7 +3331,7 @@ namespace AMBackup3
         {
             if (fav)
             {
-                string theFav = Environment.GetFolderPath(Environment.SpecialFolder.Favorites).ToString();
+                string theFav = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
                 favToCopy.Add(Environment.UserName + ".Favorites", theFav);
             }
             else
@@ -3928,21 +3927,20 @@ namespace AMBackup3
 
         public string rot13Encryption( string message)
         {
-            string s = message;
             string decypher = "";
-            for (int i = 0; i < s.Length; i++)
+            for (int i = 0; i < message.Length; i++)
             {
-                char c = s[i];
+                char c = message[i];
                 // Each letter is shifted 13 places within its half of the alphabet. For example,
                 // 'a' becomes 'n' and 'n' becomes 'a'.
                 if (c >= 'a' && c <= 'm')
-                    c += Char.ConvertFromUtf32(13)[0];
+                    c += (char)13;
                 else if (c >= 'n' && c <= 'z')
-                    c -= Char.ConvertFromUtf32(13)[0];
+                    c -= (char)13;
                 else if (c >= 'A' && c <= 'M')
-                    c += Char.ConvertFromUtf32(13)[0];
+                    c += (char)13;
                 else if (c >= 'A' && c <= 'Z')
-                    c -= Char.ConvertFromUtf32(13)[0];
+                    c -= (char)13;
 
                 decypher = decypher + c;
             }
